@@ -177,6 +177,7 @@ public class Town
         altar.liquid = Make("Liquid", go, false).transform;
         altar.liquid.gameObject.AddComponent<Renderer>();
         altar.liquid.localScale = new Vector3(1, 0, 1);
+        altar.liquid.localPosition = new Vector3(0, 1, 0);
         altar.pourSpeed = 1;
         altar.maxScale = 0.5f;
         altar.liquidPlane = Make("LiquidPlane", go).transform;
