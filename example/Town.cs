@@ -64,6 +64,7 @@ public class Town
 
         GameObject player = Make("Player", null);
         player.tag = "Player";
+        // on the path where its Start puts t: 80% along curve 3 (0.896 of the way, as the curve eases)
         player.transform.position = townPath.PathPoints[3].transform.position + 0.896f * (townPath.PathPoints[4].transform.position - townPath.PathPoints[3].transform.position);
         player.AddComponent<Collider>();
         gm.pc = town.player = player.AddComponent<BetterPathPlayerController>();

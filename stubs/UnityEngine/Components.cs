@@ -56,12 +56,12 @@ namespace UnityEngine
 
     public class TextAsset : Object
     {
+        readonly string text;
+
         public TextAsset(string text)
         {
             this.text = text;
         }
-
-        public string text { get; }
 
         public override string ToString()
         {
