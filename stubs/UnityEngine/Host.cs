@@ -24,6 +24,7 @@ namespace UnityEngine
             routines.Clear();
             invokes.Clear();
             inside.Clear();
+            // no key held, this frame or the last
             Input.Hold(new KeyCode[0]);
             Input.Hold(new KeyCode[0]);
             frame = 0;
@@ -36,14 +37,7 @@ namespace UnityEngine
             Input.Hold(held);
             frame++;
             time += Time.deltaTime;
-            foreach (MonoBehaviour b in Running())
-            {
-                if (IsRunning(b) && !b.started)
-                {
-                    b.started = true;
-                    Send(b, "Start");
-                }
-            }
+            Call(null);
             CheckTriggers();
             Call("Update");
             foreach (var routine in routines.ToArray())
@@ -68,11 +62,17 @@ namespace UnityEngine
             Call("OnDrawGizmos");
         }
 
+        // Start runs once, before the first Update, also for a behaviour switched on this frame.
         static void Call(string message)
         {
             foreach (MonoBehaviour b in Running())
             {
-                if (IsRunning(b))
+                if (IsRunning(b) && !b.started && message != "OnDrawGizmos")
+                {
+                    b.started = true;
+                    Send(b, "Start");
+                }
+                if (message != null && IsRunning(b))
                 {
                     Send(b, message);
                 }
