@@ -72,15 +72,19 @@ public class PathTests
         StringWriter printed = new StringWriter();
         TextWriter before = Console.Error;
         Console.SetError(printed);
-        foreach (MethodInfo command in typeof(BezierPath).GetMethods(BindingFlags.Instance | BindingFlags.NonPublic))
+        foreach (Component target in new Component[] { path, path.PathPoints[1] })
         {
-            if (command.GetCustomAttribute<ContextMenuAttribute>()?.menuItem == "Print PathPointOrder")
+            foreach (MethodInfo command in target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.NonPublic))
             {
-                command.Invoke(path, null);
+                if (command.GetCustomAttribute<ContextMenuAttribute>() != null)
+                {
+                    command.Invoke(target, null);
+                }
             }
         }
         Console.SetError(before);
         Assert.Matches("Corner0 BezierCurve contents:\\s+P1 \\(0.00, 0.00, 0.00\\)[\\s\\S]*Corner3 [\\s\\S]*P2 \\(0.00, 0.00, 0.00\\)", printed.ToString());
+        Assert.EndsWith("BezierCurve contents:\nP1 (10.00, 0.00, 0.00)\nH1 (10.00, 0.00, 0.00)\nH2 (10.00, 0.00, 10.00)\nP2 (10.00, 0.00, 10.00)\n", printed.ToString());
     }
 
     [Fact]

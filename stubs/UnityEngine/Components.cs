@@ -150,14 +150,11 @@ namespace UnityEngine
     {
     }
 
-    // A command on the component's menu in the editor.
+    // A command on the component's menu in the editor; there is no editor here to show the name.
     public sealed class ContextMenuAttribute : Attribute
     {
-        public readonly string menuItem;
-
         public ContextMenuAttribute(string itemName)
         {
-            menuItem = itemName;
         }
     }
 }
