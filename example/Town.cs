@@ -202,11 +202,6 @@ public class Town
         Wait(1);
     }
 
-    public void Press(KeyCode key)
-    {
-        Hold(key, 1);
-    }
-
     public void Wait(int frames)
     {
         for (int i = 0; i < frames && !quit; i++)

@@ -12,7 +12,7 @@ public class GameTests
         Town town = Town.Build();
         for (int i = 0; i < 3; i++)
         {
-            town.Press(KeyCode.Return);
+            town.Hold(KeyCode.Return, 1);
         }
         return town;
     }
@@ -22,17 +22,17 @@ public class GameTests
     {
         for (int i = 0; i < 5 && town.Screen()["dialogue"] != ""; i++)
         {
-            town.Press(KeyCode.Return);
+            town.Hold(KeyCode.Return, 1);
         }
     }
 
     // at the light shop: asked, entered, talked, left
     static void LightShop(Town town)
     {
-        town.Press(KeyCode.E);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
+        town.Hold(KeyCode.E, 1);
         Talk(town);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
     }
 
     // the five lights out: the three shops, then the candles of the two altars
@@ -44,14 +44,14 @@ public class GameTests
         for (int shop = 0; shop < 2; shop++)
         {
             town.Hold(KeyCode.D, 100);
-            town.Press(KeyCode.E);
+            town.Hold(KeyCode.E, 1);
             Talk(town);
-            town.Press(KeyCode.E);
+            town.Hold(KeyCode.E, 1);
         }
         for (int altar = 0; altar < 2; altar++)
         {
             town.Hold(KeyCode.D, 100);
-            town.Press(KeyCode.E);
+            town.Hold(KeyCode.E, 1);
         }
         return town;
     }
@@ -61,8 +61,8 @@ public class GameTests
     {
         Town town = LightsOut();
         town.Hold(KeyCode.D, 200);
-        town.Press(KeyCode.E);
-        town.Press(KeyCode.Return);
+        town.Hold(KeyCode.E, 1);
+        town.Hold(KeyCode.Return, 1);
         Talk(town);
         return town;
     }
@@ -72,13 +72,13 @@ public class GameTests
     {
         Town town = Town.Build();
         SolsticeGameManager gm = town.manager;
-        town.Press(KeyCode.Return);
+        town.Hold(KeyCode.Return, 1);
         Assert.False(gm.Menu[0].activeSelf);
         Assert.True(gm.UI[0].activeSelf);
         Assert.True(gm.looping.isPlaying);
         Assert.Equal("Tonight is the longest night of the year.", town.Screen()["dialogue"]);
-        town.Press(KeyCode.Return);
-        town.Press(KeyCode.Return);
+        town.Hold(KeyCode.Return, 1);
+        town.Hold(KeyCode.Return, 1);
         Assert.Equal("MainCam", town.Screen()["camera"]);
         Assert.False(gm.pc.freezeplayer);
         Assert.Equal("[A & D / Arrow Keys] move", town.Screen()["prompt"]);
@@ -90,11 +90,11 @@ public class GameTests
     public void LinesShowOneByOneAndTheLastClosesTheBox()
     {
         Town town = Town.Build();
-        town.Press(KeyCode.Return);
-        town.Press(KeyCode.Space);
+        town.Hold(KeyCode.Return, 1);
+        town.Hold(KeyCode.Space, 1);
         Assert.Equal("The shops still burn their lights, and the altars are dry.", town.Screen()["dialogue"]);
         Assert.True(town.manager.inConvo);
-        town.Press(KeyCode.Return);
+        town.Hold(KeyCode.Return, 1);
         Assert.Equal("", town.Screen()["dialogue"]);
         Assert.False(town.manager.inConvo);
         Assert.Equal("[Q] Contemplate", town.Screen()["prompt2"]);
@@ -149,15 +149,15 @@ public class GameTests
         Town town = Started();
         SolsticeGameManager gm = town.manager;
         town.Hold(KeyCode.D, 80);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
         Assert.StartsWith("Enter Light Shop?", town.Screen()["confirm"]);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
         Assert.Equal("LightCam", town.Screen()["camera"]);
         Assert.Equal("Welcome. Every lamp in this shop is lit for you.", town.Screen()["dialogue"]);
         Talk(town);
         Assert.Equal(1, gm.gamestate);
         Assert.True(gm.cactus.activeSelf && gm.panelluses.activeSelf);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
         Assert.Equal("MainCam", town.Screen()["camera"]);
         Assert.False(gm.Llights.activeSelf || gm.lightsignon.activeSelf);
         Assert.True(gm.lightsignoff.activeSelf);
@@ -169,23 +169,23 @@ public class GameTests
         Town town = Started();
         SolsticeGameManager gm = town.manager;
         town.Hold(KeyCode.D, 180);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
         Assert.Equal("RockCam", town.Screen()["camera"]);
         Assert.Equal("Stones keep the warmth of the day long after it is gone.", town.Screen()["dialogue"]);
         Talk(town);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
         Assert.Equal("MainCam", town.Screen()["camera"]);
         town.Hold(KeyCode.A, 100);
         LightShop(town);
         town.Hold(KeyCode.D, 100);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
         Assert.Equal("The night has come. I will put my fire out.", town.Screen()["dialogue"]);
         Assert.False(gm.RLights.activeSelf);
         Talk(town);
         Assert.True(gm.hollyla.activeSelf);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
         town.Hold(KeyCode.D, 100);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
         Assert.Equal("WaterCam", town.Screen()["camera"]);
         Assert.Equal("The night has come. Let the lamps sleep.", town.Screen()["dialogue"]);
         Assert.False(gm.WLights.activeSelf);
@@ -199,13 +199,13 @@ public class GameTests
         Town town = Started();
         town.Hold(KeyCode.D, 80);
         LightShop(town);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
         Assert.Equal("", town.Screen()["confirm"]);
         town.Hold(KeyCode.D, 100);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
         Talk(town);
-        town.Press(KeyCode.E);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
+        town.Hold(KeyCode.E, 1);
         Assert.Equal("MainCam", town.Screen()["camera"]);
         Assert.False(town.player.freezeplayer);
         Assert.Equal("", town.Screen()["dialogue"]);
@@ -217,7 +217,7 @@ public class GameTests
         Town town = Started();
         Altar altar = town.manager.Alt1;
         town.Hold(KeyCode.D, 380);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
         Assert.Equal("Altar1Cam", town.Screen()["camera"]);
         Assert.True(altar.gameObject.activeSelf);
         Assert.Equal("[A & D / Arrow Keys] pour light", town.Screen()["prompt2"]);
@@ -228,7 +228,7 @@ public class GameTests
         Assert.True(altar.liquid.localScale.y > altar.maxScale && altar.liquidPlane.localPosition.y > 0);
         Assert.Equal("The light runs down into the ground.", town.Screen()["dialogue"]);
         Talk(town);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
         Assert.Equal("MainCam", town.Screen()["camera"]);
     }
 
@@ -238,10 +238,10 @@ public class GameTests
         Town town = Started();
         Altar altar = town.manager.Alt1;
         town.Hold(KeyCode.D, 380);
-        town.Press(KeyCode.E);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
+        town.Hold(KeyCode.E, 1);
         Assert.False(altar.GetComponent<Renderer>().enabled);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
         Assert.True(altar.GetComponent<Renderer>().enabled);
         town.Hold(KeyCode.A, 40);
         town.Wait(200);
@@ -267,15 +267,15 @@ public class GameTests
     {
         Town town = Started();
         town.Hold(KeyCode.D, 680);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
         Assert.Equal("The woods are too bright to enter yet.", town.Screen()["dialogue"]);
         town = LightsOut();
         town.Hold(KeyCode.D, 100);
         Assert.True(town.manager.strum.isPlaying);
         town.Hold(KeyCode.D, 100);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
         Assert.Equal("The town is dark now. The woods are calling.", town.Screen()["dialogue"]);
-        town.Press(KeyCode.Return);
+        town.Hold(KeyCode.Return, 1);
         Assert.Same(town.manager.woodspath, town.player.playerPath);
         Assert.Equal("It is quiet between the trees.", town.Screen()["dialogue"]);
         Talk(town);
@@ -303,7 +303,7 @@ public class GameTests
         Assert.Equal("An altar, half hidden by roots.", town.Screen()["dialogue"]);
         Talk(town);
         Assert.Equal("[E] enter Abandoned Altar", town.Screen()["prompt"]);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
         Assert.Equal("EndCam", town.Screen()["camera"]);
         town.Hold(KeyCode.A, 40);
         Assert.True(town.endAltar.hasPoured);
@@ -318,13 +318,13 @@ public class GameTests
     public void QPlaysTheThoughtForTheStateAndPlace()
     {
         Town town = Started();
-        town.Press(KeyCode.Q);
+        town.Hold(KeyCode.Q, 1);
         Assert.Equal("So many lights, and none of them mine.", town.Screen()["dialogue"]);
         Talk(town);
         town.Hold(KeyCode.D, 180);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
         Talk(town);
-        town.Press(KeyCode.Q);
+        town.Hold(KeyCode.Q, 1);
         Assert.Equal("The stones feel warm under my hand.", town.Screen()["dialogue"]);
     }
 
@@ -334,7 +334,7 @@ public class GameTests
         Town town = Started();
         town.Hold(KeyCode.D, 880);
         Assert.Equal("[E] look at machinery", town.Screen()["prompt"]);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.E, 1);
         Assert.Equal("Old machines, still humming in the cold.", town.Screen()["dialogue"]);
         Assert.True(town.player.freezeplayer);
         Talk(town);
@@ -345,16 +345,16 @@ public class GameTests
     public void EscapeAsksToQuitAndEQuits()
     {
         Town town = Started();
-        town.Press(KeyCode.Escape);
+        town.Hold(KeyCode.Escape, 1);
         Assert.StartsWith("Quit Game ?", town.Screen()["confirm"]);
-        town.Press(KeyCode.Escape);
+        town.Hold(KeyCode.Escape, 1);
         Assert.Equal("", town.Screen()["confirm"]);
         town.Hold(KeyCode.D, 80);
-        town.Press(KeyCode.E);
-        town.Press(KeyCode.Escape);
+        town.Hold(KeyCode.E, 1);
+        town.Hold(KeyCode.Escape, 1);
         Assert.Equal("", town.Screen()["confirm"]);
-        town.Press(KeyCode.Escape);
-        town.Press(KeyCode.E);
+        town.Hold(KeyCode.Escape, 1);
+        town.Hold(KeyCode.E, 1);
         Assert.True(town.quit);
     }
 }
