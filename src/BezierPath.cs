@@ -44,8 +44,9 @@ public class BezierPath : MonoBehaviour
             a.Tangent = pp.Tangent;
             a.Handle = pp.Handle;
 
-            // The destroyed component stays in PathPoints and compares equal to null afterwards.
-            // The null sweep in UpdateBezierCurves then removes it.
+            // The destroyed component leaves PathPoints, and its copy joins the end, so the
+            // order stays.
+            PathPoints.Remove(pp);
             DestroyImmediate(pp);
 
             PathPoints.Add(a);
@@ -72,18 +73,18 @@ public class BezierPath : MonoBehaviour
     //Update all BezierCurves in this BezierPath
     private void UpdateBezierCurves()
     {
-        CheckPathPointsForNulls();
-
         //Clear up empty indices (in case you removed a node.)
         foreach (PathPoint pp in new List<PathPoint>(PathPoints))
         {
             // Unity's overloaded == reports destroyed components as null, so deleted nodes are
-            // caught here.
+            // caught here, before Rebuild could touch them.
             if (pp == null)
             {
                 PathPoints.Remove(pp);
             }
         }
+        CheckPathPointsForNulls();
+
         //Display action when last node is gone
         if (PathPoints.Count <= 0)
         {

@@ -63,6 +63,12 @@ public class PathTests
         Host.Frame();
         Assert.Equal(3, path.numPoints);
         Assert.Equal(new Vector3(0, 0, 10), path.PathPoints[2].BezierCurve.p1);
+        // a deleted point whose curve reads null is swept, not rebuilt
+        PathPoint gone = path.PathPoints[0];
+        gone.BezierCurve = null;
+        UnityEngine.Object.DestroyImmediate(gone);
+        Host.Frame();
+        Assert.Equal(2, path.numPoints);
     }
 
     [Fact]
