@@ -57,6 +57,8 @@ public class ConversationTests
         Assert.Equal("^B", c.segments[1].next);
         Assert.Equal("Yes then.", c.segments[1].dialogue[0].text);
         Assert.Equal("End", c.segments[2].next);
+        // a split conversation opened by its plain name goes on to the segment its last line names
+        Assert.Equal("^XPick", new Conversation("Pick\nChoose.\n^XPick`^XPick\nYes:^A\nNo:^B").segments[0].next);
     }
 
     [Fact]

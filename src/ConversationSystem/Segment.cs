@@ -52,12 +52,12 @@ namespace ConversationSystem
                     ProcessBranch(segmentList);
                 }
             }
-            else //this path is not a new segment and so it must be the close of the conversation
+            else //this path is not a new segment: the opening of a split conversation, or the whole of a linear one
             {
-                // next is set before ProcessBranch so its null check keeps "End" instead of taking
-                // the last line.
+                // A last line that names a segment leads on to it; otherwise next is set before
+                // ProcessBranch so its null check keeps "End" instead of taking the last line.
                 name = null;
-                next = "End";
+                next = segmentList[segmentList.Length - 1].StartsWith("^") ? null : "End";
                 ProcessBranch(segmentList);
             }
         }
