@@ -31,7 +31,9 @@ public class TriggerScript : MonoBehaviour
 
     private void OnTriggerExit(Collider other)
     {
-        // Runs for any collider leaving, not only the player.
-        manager.LeaveTrigger();
+        if (other.CompareTag("Player"))
+        {
+            manager.LeaveTrigger();
+        }
     }
 }

@@ -139,6 +139,14 @@ public class GameTests
         Town town = Started();
         town.Hold(KeyCode.D, 80);
         Assert.Equal("[E] enter Light Shop", town.Screen()["prompt"]);
+        // another collider passing through leaves the player's prompt
+        GameObject prop = new GameObject("Prop");
+        prop.AddComponent<Collider>();
+        prop.transform.position = town.player.transform.position;
+        town.Wait(1);
+        prop.transform.position = new Vector3(1000, 0, 0);
+        town.Wait(1);
+        Assert.Equal("[E] enter Light Shop", town.Screen()["prompt"]);
         town.Hold(KeyCode.D, 50);
         Assert.Equal("", town.Screen()["prompt"]);
     }
@@ -337,6 +345,7 @@ public class GameTests
         town.Hold(KeyCode.E, 1);
         Assert.Equal("Old machines, still humming in the cold.", town.Screen()["dialogue"]);
         Assert.True(town.player.freezeplayer);
+        Assert.False(town.manager.interiorAmbient.isPlaying);
         Talk(town);
         Assert.False(town.player.freezeplayer);
     }
