@@ -219,6 +219,8 @@ public class SolsticeGameManager : MonoBehaviour
                     {
                         MainCam.gameObject.SetActive(true);
                         pc.freezeplayer = false;
+                        interiorAmbient.Pause();
+                        exteriorAmbient.Play();
                         return;
                     }
                     PromptText.text = "[E] " + x + " Rock Shop";
@@ -253,6 +255,8 @@ public class SolsticeGameManager : MonoBehaviour
                     {
                         MainCam.gameObject.SetActive(true);
                         pc.freezeplayer = false;
+                        interiorAmbient.Pause();
+                        exteriorAmbient.Play();
                         return;
                     }
                     PromptText.text = "[E] " + x + " Water Shop";
@@ -335,6 +339,8 @@ public class SolsticeGameManager : MonoBehaviour
                     }
                     MainCam.gameObject.SetActive(true);
                     pc.freezeplayer = false;
+                    interiorAmbient.Pause();
+                    exteriorAmbient.Play();
                     PromptText.text = "";
                     PromptText2.text = "";
                     if (gamestate == 0)
@@ -361,6 +367,8 @@ public class SolsticeGameManager : MonoBehaviour
                     break;
                 case "Machines":
                     MainCam.gameObject.SetActive(true);
+                    interiorAmbient.Pause();
+                    exteriorAmbient.Play();
                     cm.StartConversation("LookAtMachinery");
                     break;
                 default:
