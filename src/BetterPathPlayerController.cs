@@ -36,10 +36,10 @@ public class BetterPathPlayerController : MonoBehaviour {
         {
             bs[i].gameObject.SetActive(false);
         }
-        Initialize();
         if (playerPath == null) {
             Debug.LogError ("Drag a BezierPath into the inspector. player controller");
         }
+        Initialize();
 
     }
 
@@ -58,13 +58,9 @@ public class BetterPathPlayerController : MonoBehaviour {
         {
             return;
         }
-        if (Input.GetKeyDown(KeyCode.A) || Input.GetKeyDown(KeyCode.LeftArrow))
+        // Game state 3 blocks only leftward input; the right keys still work.
+        if ((Input.GetKeyDown(KeyCode.A) || Input.GetKeyDown(KeyCode.LeftArrow)) && manager.gamestate != 3)
         {
-            // Game state 3 blocks only leftward input; the right keys still work.
-            if(manager.gamestate == 3)
-            {
-                return;
-            }
             gameObject.transform.localScale = leftScale;
             foreach(BounceScript b in bs)
             {
@@ -84,11 +80,7 @@ public class BetterPathPlayerController : MonoBehaviour {
             gameObject.transform.localScale = rightScale;
         }
         // Holding both sides calls Move(1) and Move(-1) in one frame, so t does not change.
-        if(Input.GetKey (KeyCode.A) || Input.GetKey (KeyCode.LeftArrow)) {
-            if (manager.gamestate == 3)
-            {
-                return;
-            }
+        if((Input.GetKey (KeyCode.A) || Input.GetKey (KeyCode.LeftArrow)) && manager.gamestate != 3) {
             Move(1);
         }
         if(Input.GetKey (KeyCode.D) || Input.GetKey (KeyCode.RightArrow)) {
