@@ -35,6 +35,11 @@ public class ConversationManager : MonoBehaviour
         SceneManager.sceneLoaded += OnLevelFinishedLoading;
     }
 
+    void OnDisable()
+    {
+        SceneManager.sceneLoaded -= OnLevelFinishedLoading;
+    }
+
     void OnLevelFinishedLoading(Scene scene, LoadSceneMode mode)
     {
     }
