@@ -187,13 +187,13 @@ public class BezierPath : MonoBehaviour
 
     //Updates all beziercurves of a path defined in only BezierPath class.
     [ContextMenu("Update Bezier Curves")]
-    private void Debug00()
+    private void UpdateBezierCurvesFromMenu()
     {
         UpdateBezierCurves();
     }
     //Prints the order of points on a BezierPath
     [ContextMenu("Print PathPointOrder")]
-    private void Debug01()
+    private void PrintPathPointOrder()
     {
         foreach (PathPoint pp in PathPoints)
         {

@@ -47,7 +47,7 @@ public class PathPoint : MonoBehaviour
     }
 
     [ContextMenu("Print Bezier Curves")]
-    private void Debug00()
+    private void PrintBezierCurves()
     {
         Debug.Log(BezierCurve);
     }
