@@ -104,7 +104,7 @@ public class BetterPathPlayerController : MonoBehaviour {
     /// <summary>
     /// One rightward step that faces right, the same as a frame of holding D.
     /// </summary>
-    public void Move1()
+    public void StepRight()
     {
         gameObject.transform.localScale = rightScale;
         Move(-1);

@@ -573,7 +573,7 @@ public class SolsticeGameManager : MonoBehaviour
         pc.Initialize();
         pc.currentt = 9.93f;
         pc.freezeplayer = false;
-        pc.Move1();
+        pc.StepRight();
         pc.freezeplayer = true;
         // The conversation starts a moment later rather than inside EndConversation, which is
         // still running for EnterWoods.
