@@ -577,10 +577,10 @@ public class SolsticeGameManager : MonoBehaviour
         pc.freezeplayer = true;
         // The conversation starts a moment later rather than inside EndConversation, which is
         // still running for EnterWoods.
-        Invoke("GAH", .01f); // don't know why but we need this to make convo manager work
+        Invoke("StartWoodsConvo", .01f); // don't know why but we need this to make convo manager work
     }
 
-    void GAH()
+    void StartWoodsConvo()
     {
         cm.StartConversation("WoodsConvo");
     }
@@ -589,10 +589,10 @@ public class SolsticeGameManager : MonoBehaviour
     {
         // Also delayed, so the player is unfrozen after the ending conversation has finished
         // resetting.
-        Invoke("GHg", .01f);        
+        Invoke("StartWoodsWalk", .01f);        
     }
 
-    void GHg()
+    void StartWoodsWalk()
     {
         PromptText.text = "[D] [Right Arrow Key] walk";
         woods.Play();
