@@ -108,9 +108,9 @@ public class ComponentTests
     [Fact]
     public void LinesBuildAGraph()
     {
-        ConversationSystem0.Line end = new ConversationSystem0.Line("Bye.");
-        ConversationSystem0.Line start = new ConversationSystem0.Line("Hi.", new[] { new ConversationSystem0.Line("Hello.", end), end });
-        new ConversationSystem0.Conversation(new[] { start, end });
+        ConversationSystem.Lines.Line end = new ConversationSystem.Lines.Line("Bye.");
+        ConversationSystem.Lines.Line start = new ConversationSystem.Lines.Line("Hi.", new[] { new ConversationSystem.Lines.Line("Hello.", end), end });
+        new ConversationSystem.Lines.Conversation(new[] { start, end });
         Assert.Same(end, start.playerNextLine[0].nextLine);
         Assert.Null(end.nextLine);
     }

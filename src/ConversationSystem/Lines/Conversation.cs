@@ -1,7 +1,7 @@
 using UnityEngine;
 
 
-namespace ConversationSystem0
+namespace ConversationSystem.Lines
 {
 	//************************************************************
 	// CLASS: Line
